@@ -1,0 +1,1 @@
+<%@ Application Inherits="MDT_MonitoringService_MVCDemo.MvcApplication" Language="C#" %>

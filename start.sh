@@ -1,0 +1,12 @@
+#!/usr/bin/env bash
+# Builds the site if needed and serves it at http://127.0.0.1:8080/ (nginx in front of fastcgi-mono-server4)
+# in the foreground until stopped.
+set -e
+cd "$(dirname "$0")"
+site=$PWD/src/MDT_MonitoringService_MVCDemo
+dotnet build "$site" -nologo -v q
+trap 'kill $(jobs -p) 2>/dev/null' EXIT
+trap exit INT TERM
+fastcgi-mono-server4 --applications=/:"$site" --socket=tcp:127.0.0.1:9001 &
+nginx -p "$PWD" -c nginx.conf &
+wait
