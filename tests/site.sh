@@ -6,7 +6,7 @@ log=src/MDT_MonitoringService_MVCDemo/logs/MDTMonitor.log
 out=$(mktemp)
 ./start.sh >"$out" 2>&1 &
 started=$!
-trap 'kill $started' EXIT
+trap 'kill $started; rm -f "$out"' EXIT
 for i in $(seq 120); do curl -sf -o /dev/null "$site/MDTMonitorEvent/Index" && break; sleep 1; done
 passed=0 failed=0
 check() {
