@@ -14,13 +14,13 @@ public class MDTMonitoringService
 	{
 		Dictionary<string, string> ids = new Dictionary<string, string>();
 		HttpListener listener = new HttpListener();
-		listener.Prefixes.Add(args[0].TrimEnd('/') + "/MDTMonitorEvent/PostEvent/");
+		listener.Prefixes.Add(args[0] + "/MDTMonitorEvent/PostEvent/");
 		listener.Start();
 		while (true) {
 			HttpListenerContext context = listener.GetContext();
 			Console.WriteLine(context.Request.Url.Query);
 			string uniqueID = context.Request.QueryString["uniqueID"];
-			string computerName = context.Request.QueryString["computerName"] ?? string.Empty;
+			string computerName = context.Request.QueryString["computerName"];
 			if (string.IsNullOrEmpty(uniqueID) && !ids.TryGetValue(computerName, out uniqueID)) {
 				uniqueID = (ids.Count + 1).ToString();
 				ids.Add(computerName, uniqueID);
