@@ -23,7 +23,7 @@ check "the site root reaches PostEvent" \
 
 answer() { curl -s "$site/MDTMonitorEvent/PostEvent?$1" | sed -n 's:.*<string>\(.*\)</string>.*:\1:p'; }
 id=$(answer "computerName=PC1&stepName=Install&currentStep=3&totalSteps=10&message=Copying%20files&messageId=41000")
-check "PostEvent forwards the step, answers the service's ID and logs the step" \
+check "PostEvent forwards the step, answers the ID from the service's reply past its XML declaration and logs the step" \
 	'[[ $id =~ ^[0-9]+$ ]] && tail -n 1 "$log" | grep -q "PC1 - Install (3/10) - Copying files (41000) - $id$" &&
 	grep -q "computerName=PC1&messageId=41000&severity=&stepName=Install&currentStep=3&totalSteps=10&id=&message=Copying+files" "$out"'
 check "PostEvent without computerName forwards and logs nothing and answers an empty body" \

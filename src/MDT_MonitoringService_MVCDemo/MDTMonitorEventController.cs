@@ -46,17 +46,19 @@ public class MDTMonitorEventController : Controller
 				string monitoringAPIUrl = WebConfigurationManager.AppSettings["MDTMonitoringURL"] + "/MDTMonitorEvent/PostEvent?";
 				string fullURL = monitoringAPIUrl + tmpArgs;
 				Uri postURL = new Uri(fullURL);
-				WebClient webResponse = new WebClient();
-				System.IO.Stream dataStream = webResponse.OpenRead(postURL);
-				StreamReader sr = new StreamReader(dataStream);
-				string tmpEventID = sr.ReadToEnd();
-				sr.Close();
+				string tmpEventID;
+				using (WebClient webResponse = new WebClient()) {
+					System.IO.Stream dataStream = webResponse.OpenRead(postURL);
+					using (StreamReader sr = new StreamReader(dataStream)) {
+						tmpEventID = sr.ReadToEnd();
+					}
+				}
 				XmlDocument retVal = new XmlDocument();
 				retVal.XmlResolver = null;
 				retVal.LoadXml(tmpEventID);
-				// Only the first child of the reply is read; a reply with no root element leaves
-				// uniqueID as posted.
-				if (retVal.ChildNodes.Count > 0) DefaultProps.uniqueID = retVal.ChildNodes[0].InnerText;
+				// Only the root element of the reply is read, past any XML declaration; a reply with no
+				// root element leaves uniqueID as posted.
+				if (retVal.DocumentElement != null) DefaultProps.uniqueID = retVal.DocumentElement.InnerText;
 			} catch (Exception ex) {
 				// Any failure while forwarding, from a bad URL to unreadable XML, is only traced
 				// so the step is still logged and answered.
@@ -72,7 +74,7 @@ public class MDTMonitorEventController : Controller
 			foreach (string Key in Request.QueryString.Keys) {
 				// Query keys that match model property names are skipped; dictionary keys compare
 				// case-sensitively, so a differently cased duplicate key would still be added.
-				if (!_DefaultProperties.ContainsKey(Key)) {
+				if (Key != null && !_DefaultProperties.ContainsKey(Key)) {
 					_CustomProperties.Add(Key, Convert.ToString( Request.QueryString[Key]));
 				}
 			}
