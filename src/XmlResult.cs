@@ -30,7 +30,7 @@ public class XmlResult : ActionResult
 	public override void ExecuteResult(ControllerContext context)
 	{
 		// A null object writes nothing, leaving the response empty with its default content type.
-		if ((m_objectToSerialize != null)) {
+		if (m_objectToSerialize != null) {
 			// Clear drops anything already buffered so the output holds only the XML.
 			context.HttpContext.Response.Clear();
 			// The serializer is built from the runtime type, so the type needs a public
