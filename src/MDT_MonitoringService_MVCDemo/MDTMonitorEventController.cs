@@ -75,7 +75,7 @@ public class MDTMonitorEventController : Controller
 				// Query keys that match model property names are skipped; dictionary keys compare
 				// case-sensitively, so a differently cased duplicate key would still be added.
 				if (Key != null && !_DefaultProperties.ContainsKey(Key)) {
-					_CustomProperties.Add(Key, Convert.ToString( Request.QueryString[Key]));
+					_CustomProperties.Add(Key, Request.QueryString[Key]);
 				}
 			}
 			logger.Info("{0} - {1} ({2}/{3}) - {4} ({5}) - {6}", DefaultProps.computerName, DefaultProps.stepName, DefaultProps.currentStep, DefaultProps.totalSteps, DefaultProps.message, DefaultProps.messageId, DefaultProps.uniqueID);
